@@ -235,6 +235,8 @@ namespace Jalleren
         {
             // find position
             Vector3 spawnPosition = new Vector3((controller.colliderBox.transform.position.x + controller.colliderBox.offset.x), controller.colliderBox.transform.position.y);
+            GameObject effect = Instantiate(prefab, spawnPosition, rotation);
+            effect.transform.localScale = scale;
 
         }
 

@@ -16,7 +16,11 @@ namespace Jalleren
         HoldTarget,
         DanceForever,
         IdleForever,
-        Dead
+        Dead,
+        Run,
+        Jump,
+        Fall,
+        WallSliding
     }
 
 

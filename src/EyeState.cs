@@ -1,0 +1,5 @@
+public enum EyeState
+{
+    open,
+    closed
+}

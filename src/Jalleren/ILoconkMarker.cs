@@ -1,0 +1,14 @@
+namespace Jalleren
+{
+	/// <summary>
+	/// Marks the lockable targets in range; LocTarget is the locked one.
+	/// </summary>
+	public interface ILoconkMarker
+	{
+		ILockable LocTarget { get; }
+
+		void SelectNextMarker();
+
+		void ChangeMarkingMode(MarkerMode mode);
+	}
+}
