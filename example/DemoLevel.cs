@@ -146,15 +146,16 @@ public static class DemoLevel
 
         var states = hero.AddComponent<HeroStateControler>();
         states.skeletonAnimation = skeleton;
+        // List order sets which input wins: a jump goes before a walk.
         states.heroMovementStates.Add(MoveState<IdleState>(hero, skeleton, "idle"));
-        var ground = MoveState<GroundMovementState>(hero, skeleton, "run");
-        ground.walking = new AudioClip("step");
-        states.heroMovementStates.Add(ground);
         var air = MoveState<AirMovementState>(hero, skeleton, "jump", "fall");
         air.groundJumpPrefab = groundJump;
         air.airJumpPrefab = airJump;
         air.jump = new AudioClip("jump");
         states.heroMovementStates.Add(air);
+        var ground = MoveState<GroundMovementState>(hero, skeleton, "run");
+        ground.walking = new AudioClip("step");
+        states.heroMovementStates.Add(ground);
         states.heroMovementStates.Add(MoveState<CrouchState>(hero, skeleton, "crouch"));
         states.heroMovementStates.Add(MoveState<HoldTargetState>(hero, skeleton, "aim"));
         var dash = MoveState<HorizontalDashState>(hero, skeleton, "dashCharge", "dash");

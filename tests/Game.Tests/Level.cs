@@ -43,9 +43,9 @@ static class Level
         return Object.FindObjectsOfType<T>().FirstOrDefault();
     }
 
-    public static int Count(string name)
+    public static GameObject[] Named(string name)
     {
-        return Object.FindObjectsOfType<GameObject>().Count(o => o.name == name);
+        return Object.FindObjectsOfType<GameObject>().Where(o => o.name == name).ToArray();
     }
 
     public static HeroController Hero(string heroName)
