@@ -146,16 +146,14 @@ public static class DemoLevel
 
         var states = hero.AddComponent<HeroStateControler>();
         states.skeletonAnimation = skeleton;
-        // List order sets which input wins: a jump goes before a walk.
+        // List order sets which input wins: walking, which any stick input starts, comes after
+        // the moves that a button starts.
         states.heroMovementStates.Add(MoveState<IdleState>(hero, skeleton, "idle"));
         var air = MoveState<AirMovementState>(hero, skeleton, "jump", "fall");
         air.groundJumpPrefab = groundJump;
         air.airJumpPrefab = airJump;
         air.jump = new AudioClip("jump");
         states.heroMovementStates.Add(air);
-        var ground = MoveState<GroundMovementState>(hero, skeleton, "run");
-        ground.walking = new AudioClip("step");
-        states.heroMovementStates.Add(ground);
         states.heroMovementStates.Add(MoveState<CrouchState>(hero, skeleton, "crouch"));
         states.heroMovementStates.Add(MoveState<HoldTargetState>(hero, skeleton, "aim"));
         var dash = MoveState<HorizontalDashState>(hero, skeleton, "dashCharge", "dash");
@@ -168,7 +166,12 @@ public static class DemoLevel
         dashUp.skeletonGhost = ghost;
         dashUp.coolDownTime = 0.5f;
         states.heroMovementStates.Add(dashUp);
-        states.heroMovementStates.Add(MoveState<PushBackState>(hero, skeleton, "pushBack"));
+        var ground = MoveState<GroundMovementState>(hero, skeleton, "run");
+        ground.walking = new AudioClip("step");
+        states.heroMovementStates.Add(ground);
+        var pushBack = MoveState<PushBackState>(hero, skeleton, "pushBack");
+        pushBack.startVelocityY = 10f;
+        states.heroMovementStates.Add(pushBack);
         states.heroMovementStates.Add(MoveState<DeadState>(hero, skeleton, "dead", "dying"));
         states.heroMovementStates.Add(MoveState<DanceForeverState>(hero, skeleton, "dance"));
         states.heroMovementStates.Add(MoveState<IdleForeverState>(hero, skeleton, "idle"));

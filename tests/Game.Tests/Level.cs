@@ -16,11 +16,11 @@ static class Level
         SceneManager.RegisterScene("Empty", delegate { });
     }
 
-    // Loads the level and lets the heroes land.
-    public static void Load()
+    // Loads the level and by default lets the heroes land.
+    public static void Load(int frames = 3)
     {
         DemoLevel.Load();
-        Play("3");
+        Play(frames.ToString());
     }
 
     public static void Empty()
