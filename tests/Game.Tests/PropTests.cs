@@ -53,18 +53,18 @@ public class PropTests
     public void BoxFlashesWhenShotAndBreaksIntoAnExplosionAtZero()
     {
         Level.Load();
-        Level.Place(Level.Hero("One"), 26f);
         SpriteRenderer sprite = Level.Find<DestructibleBox>().GetComponent<SpriteRenderer>();
 
-        for (int frame = 0; frame < 30 && sprite.enabled; frame++)
+        Shoot(Level.Hero("One").GetComponent<ShootingState>().bullet, 27f, 0.5f, 0f);
+        for (int frame = 0; frame < 10 && sprite.enabled; frame++)
         {
-            Level.Play("FirePlayer1");
+            Level.Play("");
         }
         Assert.False(sprite.enabled);
         Level.Play("8");
         Assert.True(sprite.enabled);
         int explosions = Level.Named("Explosion(Clone)").Length;
-        Level.Find<DestructibleBox>().TakeDamage(100f, HitType.Normal);
+        Level.Find<DestructibleBox>().TakeDamage(75f, HitType.Normal);
         Level.Play("");
         Assert.Null(Level.Find<DestructibleBox>());
         Assert.Equal(explosions + 1, Level.Named("Explosion(Clone)").Length);
