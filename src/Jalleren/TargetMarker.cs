@@ -54,9 +54,13 @@ namespace Jalleren
 			{
 				inRange.RemoveAt(index);
 				// The selection stays on the same target, or wraps to the first.
-				if (index < selected || selected == inRange.Count)
+				if (index < selected)
 				{
-					selected = index < selected ? selected - 1 : 0;
+					selected--;
+				}
+				if (selected >= inRange.Count)
+				{
+					selected = 0;
 				}
 			}
 		}

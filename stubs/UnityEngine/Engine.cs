@@ -20,7 +20,7 @@ namespace UnityEngine
         public static void Step()
         {
             Time.Advance();
-            foreach (Behaviour behaviour in Running())
+            foreach (Behaviour behaviour in Object.FindObjectsOfType<Behaviour>())
             {
                 if (!behaviour.started && behaviour.enabled)
                 {
@@ -29,7 +29,7 @@ namespace UnityEngine
                 }
             }
             Physics2D.Simulate();
-            foreach (Behaviour behaviour in Running())
+            foreach (Behaviour behaviour in Object.FindObjectsOfType<Behaviour>())
             {
                 if (behaviour.started && behaviour.enabled)
                 {
@@ -43,25 +43,6 @@ namespace UnityEngine
             toDestroy.Clear();
             SceneManager.LoadPending();
             Input.Advance();
-        }
-
-        static List<Behaviour> Running()
-        {
-            var running = new List<Behaviour>();
-            foreach (GameObject gameObject in objects)
-            {
-                if (gameObject.InLoop)
-                {
-                    foreach (Component component in gameObject.components)
-                    {
-                        if (component is Behaviour behaviour && behaviour.enabled)
-                        {
-                            running.Add(behaviour);
-                        }
-                    }
-                }
-            }
-            return running;
         }
 
         /// <summary>

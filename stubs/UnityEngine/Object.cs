@@ -115,15 +115,15 @@ namespace UnityEngine
             {
                 if (gameObject.InLoop)
                 {
-                    if (gameObject is T found1)
+                    if (gameObject is T self)
                     {
-                        found.Add(found1);
+                        found.Add(self);
                     }
                     foreach (Component component in gameObject.components)
                     {
-                        if (component is T found2)
+                        if (component is T match)
                         {
-                            found.Add(found2);
+                            found.Add(match);
                         }
                     }
                 }

@@ -77,21 +77,7 @@ namespace UnityEngine
 
         static List<Collider2D> Colliders()
         {
-            var colliders = new List<Collider2D>();
-            foreach (GameObject gameObject in Engine.objects)
-            {
-                if (gameObject.InLoop)
-                {
-                    foreach (Component component in gameObject.components)
-                    {
-                        if (component is Collider2D collider && collider.enabled)
-                        {
-                            colliders.Add(collider);
-                        }
-                    }
-                }
-            }
-            return colliders;
+            return new List<Collider2D>(Object.FindObjectsOfType<Collider2D>()).FindAll(collider => collider.enabled);
         }
 
         internal static void Simulate()
