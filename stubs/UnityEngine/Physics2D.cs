@@ -98,6 +98,8 @@ namespace UnityEngine
         static void DeliverContacts()
         {
             List<Collider2D> colliders = Colliders();
+            List<Bounds> bounds = colliders.ConvertAll(collider => collider.bounds);
+            List<bool> hasBody = colliders.ConvertAll(collider => collider.attachedRigidbody != null);
             var touching = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
             {
@@ -106,7 +108,7 @@ namespace UnityEngine
                     Collider2D a = colliders[i];
                     Collider2D b = colliders[j];
                     if (a.gameObject != b.gameObject && !ignoredLayers[a.gameObject.layer, b.gameObject.layer]
-                        && (a.attachedRigidbody != null || b.attachedRigidbody != null) && Touch(a.bounds, b.bounds))
+                        && (hasBody[i] || hasBody[j]) && Touch(bounds[i], bounds[j]))
                     {
                         touching.Add((a, b));
                         if (!contacts.Contains((a, b)))
