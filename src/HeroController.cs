@@ -40,6 +40,8 @@ public class HeroController : Hero
 
 	private string lastAnimationName = string.Empty;
 
+	private Sequence blink;
+
 	private void OnEnable()
 	{
 		Register();
@@ -47,9 +49,10 @@ public class HeroController : Hero
 
 	private void HeroBlink()
 	{
-		// Self-rescheduling loop. Every 3.3 s (1.8 s wait, blink, 1.5 s wait) a blink plays and
-		// the sequence builds itself again.
+		// Self-rescheduling loop, killed on destroy. Every 3.3 s (1.8 s wait, blink, 1.5 s wait) a
+		// blink plays and the sequence builds itself again.
 		Sequence s = DOTween.Sequence();
+		blink = s;
 		s.AppendInterval(1.8f);
 		s.AppendCallback(delegate
 		{
@@ -75,6 +78,11 @@ public class HeroController : Hero
 	private void OnDisable()
 	{
 		Unregister();
+	}
+
+	private void OnDestroy()
+	{
+		blink.Kill();
 	}
 
 	private void Start()

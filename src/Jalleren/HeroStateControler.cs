@@ -188,7 +188,7 @@ namespace Jalleren
 		private bool ChangeToActionState(HeroActionState heroActionState)
 		{
 			// Both the current movement state and the target action must allow the switch.
-			if (currentMovementState.canPerformAction(heroActionState) && heroActionState.canChangeToStateFrom(currentActionState))
+			if (heroActionState != null && currentMovementState.canPerformAction(heroActionState) && heroActionState.canChangeToStateFrom(currentActionState))
 			{
 				Debug.Log("Change action state From " + currentActionState.getActionStateType() + " to " + heroActionState.getActionStateType());
 				currentActionState.leaveState();
@@ -201,7 +201,7 @@ namespace Jalleren
 
 		private bool ChangeToMovementState(HeroMoveState newHeroState, bool ignoreTypes = false)
 		{
-			if (newHeroState.canChangeToStateFrom(currentMovementState) || ignoreTypes)
+			if (newHeroState != null && (newHeroState.canChangeToStateFrom(currentMovementState) || ignoreTypes))
 			{
 				// Same-type targets and unavailable states are refused even when ignoreTypes is
 				// set.

@@ -26,8 +26,6 @@ namespace Jalleren
 
         public PlayerStateControler ()
         {
-            // reset uses Dictionary.Add, which throws on duplicate keys. It can therefore run only
-            // once per instance, and the constructor already calls it.
             reset ();
         }
 
@@ -53,6 +51,7 @@ namespace Jalleren
             currentTargetingDirection = TargetingDirection.E;
             currentDamageState = PlayerDamageState.Normal;
 			currentActionState = PlayerActionState.None;
+			availableBlocikngStates.Clear();
 			availableBlocikngStates.Add(BlockingMoveState.Crouching, new CrouchingBms());
 			availableBlocikngStates.Add(BlockingMoveState.DashVertical, new DashVerticalBms());
 			availableBlocikngStates.Add(BlockingMoveState.DashHorizontal, new DashHorizontalBms());

@@ -1,4 +1,5 @@
-// Stand-in for DOTween's Sequence: intervals and callbacks run in order, then OnComplete.
+// Stand-in for DOTween's Sequence: intervals and callbacks run in order, then OnComplete, unless
+// it is killed.
 using System.Collections.Generic;
 
 namespace DG.Tweening
@@ -14,6 +15,8 @@ namespace DG.Tweening
         float stepStart;
 
         int nextStep;
+
+        bool killed;
 
         public Sequence AppendInterval(float interval)
         {
@@ -33,11 +36,20 @@ namespace DG.Tweening
             return this;
         }
 
+        public void Kill()
+        {
+            killed = true;
+        }
+
         /// <summary>
-        /// True once the sequence has run to its end.
+        /// True once the sequence has run to its end or was killed.
         /// </summary>
         internal bool Advance(float deltaTime)
         {
+            if (killed)
+            {
+                return true;
+            }
             elapsed += deltaTime;
             while (nextStep < steps.Count)
             {

@@ -97,9 +97,13 @@ namespace UnityEngine
             {
                 foreach (Component component in gameObject.components)
                 {
-                    if (component is Behaviour behaviour && behaviour.enabled)
+                    if (component is Behaviour behaviour)
                     {
-                        Call(behaviour, "OnDisable", null);
+                        if (behaviour.enabled)
+                        {
+                            Call(behaviour, "OnDisable", null);
+                        }
+                        Call(behaviour, "OnDestroy", null);
                     }
                 }
             }

@@ -213,6 +213,23 @@ public class HeroTests
     }
 
     [Fact]
+    public void DeathOrAPushBackMissingFromTheStateListsLeavesTheHeroWhereItIs()
+    {
+        Level.Load();
+        HeroController one = Level.Hero("One");
+        var states = one.GetComponent<HeroStateControler>();
+        states.heroMovementStatesDic.Remove(MovementState.PushBack);
+        states.heroMovementStatesDic.Remove(MovementState.Dead);
+        states.heroActionStatesDic.Remove(ActionState.None);
+
+        one.TakeDamage(20f, HitType.Interupting);
+        Assert.Equal(MovementState.Idle, Level.State(one));
+        one.TakeDamage(0f, HitType.InstaKill);
+        Level.Play("2");
+        Assert.Equal(MovementState.Idle, Level.State(one));
+    }
+
+    [Fact]
     public void EnergyRechargesOnItsIntervalUpToItsMaximum()
     {
         Level.Load();
@@ -301,6 +318,10 @@ public class HeroTests
         Assert.Equal(2, Hero.All.Count);
         Assert.Equal(0f, again.transform.position.x);
         Assert.Single(Level.Named("EnergyPack"));
+        // The old hero's blink stops with it.
+        one.skeletonAnimation.state.SetAnimation(77, "none", false);
+        Level.Play("200");
+        Assert.Equal("none", Track(one, 77));
     }
 
     [Fact]

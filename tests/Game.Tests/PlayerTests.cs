@@ -47,6 +47,16 @@ public class PlayerTests
     }
 
     [Fact]
+    public void StateControlerResetsToIdleAgain()
+    {
+        var states = new Jalleren.PlayerStateControler();
+        states.changeMovementSate(Jalleren.MovementState.Run);
+
+        states.reset();
+        Assert.Equal(Jalleren.MovementState.Idle, states.getCurrentMoveState());
+    }
+
+    [Fact]
     public void Fire1ShootsInTheAimedDirection()
     {
         Level.Load();
