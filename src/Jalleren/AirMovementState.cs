@@ -18,6 +18,7 @@ namespace Jalleren
 
         [Header("State elemnets")]
         public float accelerationTimeAirborne = .3f;
+        float velocityXSmoothing = 0;
         public float maxMoveSpeed = 24;
         public float jumpVelocity = 10;
         public float timeToJumpApex = .5f;
@@ -101,7 +102,6 @@ namespace Jalleren
             float targetVelocityX = input.x * maxSpeed;
 
 
-            float velocityXSmoothing = 0;
             heroStats.velocity.x = Mathf.SmoothDamp(heroStats.velocity.x, targetVelocityX, ref velocityXSmoothing, accelerationTimeAirborne);
             // Facing follows the resulting velocity, not the raw input. It is left unchanged while
             // firing so the aim does not flip.

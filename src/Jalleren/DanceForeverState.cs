@@ -9,6 +9,7 @@ namespace Jalleren
     {
 
         public float accelerationTime = .07f;
+        float velocityXSmoothing = 0;
         
 
         public override MovementState getMovementStateType()
@@ -54,7 +55,6 @@ namespace Jalleren
             base.StateUpdate(deltaTime);
 
 
-            float velocityXSmoothing = 0;
             // Eases horizontal speed toward zero.
             heroStats.velocity.x = Mathf.SmoothDamp(heroStats.velocity.x, 0, ref velocityXSmoothing, accelerationTime);
 

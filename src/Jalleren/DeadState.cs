@@ -9,6 +9,7 @@ namespace Jalleren
     {
 
         public float accelerationTime = .07f;
+        float velocityXSmoothing = 0;
         bool animationSet = false;
 
         public override MovementState getMovementStateType()
@@ -46,7 +47,6 @@ namespace Jalleren
 
             base.StateUpdate(deltaTime);
 
-            float velocityXSmoothing = 0;
 
             // Keeps falling under gravity until grounded, then holds y at one frame of gravity.
             if (controller.collisions.below)

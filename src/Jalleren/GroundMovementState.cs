@@ -13,6 +13,7 @@ namespace Jalleren
 
         [Header("State elemnets")]
         public float accelerationTimeGrounded = .07f;
+        float velocityXSmoothing = 0;
         public float maxMoveSpeed = 24;
 
         SoundManager sound = new SoundManager();
@@ -94,7 +95,6 @@ namespace Jalleren
             float targetVelocityX = input.x * maxSpeed;
 
 
-            float velocityXSmoothing = 0;
             heroStats.velocity.x = Mathf.SmoothDamp(heroStats.velocity.x, targetVelocityX, ref velocityXSmoothing, accelerationTimeGrounded);
             if (input.x != 0 && !shooting)
             {

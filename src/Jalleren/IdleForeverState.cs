@@ -10,6 +10,7 @@ namespace Jalleren
     {
 
         public float accelerationTime = .07f;
+        float velocityXSmoothing = 0;
         
 
         public override MovementState getMovementStateType()
@@ -53,7 +54,6 @@ namespace Jalleren
             base.StateUpdate(deltaTime);
 
 
-            float velocityXSmoothing = 0;
             heroStats.velocity.x = Mathf.SmoothDamp(heroStats.velocity.x, 0, ref velocityXSmoothing, accelerationTime);
             
             // y is reset every frame, even in the air, so the hero never builds fall speed here.

@@ -10,6 +10,7 @@ namespace Jalleren
     {
 
         public float accelerationTime = .07f;
+        float velocityXSmoothing = 0;
        
 
         public override MovementState getMovementStateType()
@@ -54,7 +55,6 @@ namespace Jalleren
             base.StateUpdate(deltaTime);
 
             
-            float velocityXSmoothing = 0;
             // Eases horizontal speed to rest over about accelerationTime seconds.
             heroStats.velocity.x = Mathf.SmoothDamp(heroStats.velocity.x, 0, ref velocityXSmoothing, accelerationTime);
             // y is reset each frame so the hero stays pressed to the floor.

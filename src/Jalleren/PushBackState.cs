@@ -12,6 +12,7 @@ namespace Jalleren
 
         public float pushBackTime = .3f;
         public float smothTimeX = .3f;        
+        float velocityXSmoothing = 0;
 
         public float startVelocityX = 25f;
         public float startVelocityY = 50f;
@@ -56,7 +57,6 @@ namespace Jalleren
             // Eases toward a tiny forward drift, not to zero.
             float targetVelocityX = heroStats.facingDirection*0.1f;
 
-            float velocityXSmoothing = 0;
 
 
             heroStats.velocity.x = Mathf.SmoothDamp(heroStats.velocity.x, targetVelocityX, ref velocityXSmoothing, smothTimeX);

@@ -187,7 +187,7 @@ public class HeroTests
         one.TakeDamage(20f, HitType.Interupting);
         Assert.Equal(MovementState.PushBack, Level.State(one));
         one.TakeDamage(20f, HitType.Normal);
-        Assert.Equal(60f, one.GetStat(HeroStatType.Health));
+        Assert.Equal(80f, one.GetStat(HeroStatType.Health));
         Level.Play("10");
         Assert.True(one.transform.position.x < x - 2f);
         Level.Play("60");

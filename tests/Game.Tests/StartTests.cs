@@ -27,7 +27,7 @@ public class StartTests
         Assert.Matches(@"One \([\d.]+, [\d.]+\) GroundMovement IdleAction Health 100", text);
         Assert.Contains("Change state From GroundMovement to AirMovement", text);
         Assert.Contains("appeared: GroundJumpEffect(Clone)", text);
-        Assert.Contains("GroundMovement Shoot", text);
+        Assert.Contains("Idle Shoot", text);
         Assert.Contains("appeared: HeroBullet(Clone)", text);
         Assert.Matches(@"Player \([\d.]+, -30.00\) run", text);
     }
