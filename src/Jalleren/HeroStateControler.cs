@@ -205,7 +205,7 @@ namespace Jalleren
 			{
 				// Same-type targets and unavailable states are refused even when ignoreTypes is
 				// set.
-				if (newHeroState != null && newHeroState.getMovementStateType() != currentMovementState.getMovementStateType() && newHeroState.IsAvailble())
+				if (newHeroState.getMovementStateType() != currentMovementState.getMovementStateType() && newHeroState.IsAvailble())
 				{
 					Debug.Log("Change state From " + currentMovementState.getMovementStateType() + " to " + newHeroState.getMovementStateType());
 					currentMovementState.LeaveState();
