@@ -8,7 +8,7 @@ namespace Jalleren
 	/// </summary>
 	public class StrafeLockOnState : MonoBehaviour
 	{
-		protected ILoconkMarker locMarker;
+		protected ILockOnMarker locMarker;
 		protected PlayerInputMaper playerInput;
 
 		public bool Straffing {
@@ -21,7 +21,7 @@ namespace Jalleren
 		void Start ()
 		{
 			// Both lookups return null when the component is absent, and Update then throws.
-			locMarker = GetComponentInChildren<ILoconkMarker> ();
+			locMarker = GetComponentInChildren<ILockOnMarker> ();
 			playerInput = GetComponent<PlayerInputMaper> ();
 			Straffing = false;
 			

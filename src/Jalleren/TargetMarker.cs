@@ -7,7 +7,7 @@ namespace Jalleren
 	/// Marks the lockable targets inside its trigger, in the order they came. While locked,
 	/// LocTarget is the selected one.
 	/// </summary>
-	public class TargetMarker : MonoBehaviour, ILoconkMarker
+	public class TargetMarker : MonoBehaviour, ILockOnMarker
 	{
 		private List<ILockable> inRange = new List<ILockable>();
 		private int selected;

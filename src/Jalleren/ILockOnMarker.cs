@@ -3,7 +3,7 @@ namespace Jalleren
 	/// <summary>
 	/// Marks the lockable targets in range; LocTarget is the locked one.
 	/// </summary>
-	public interface ILoconkMarker
+	public interface ILockOnMarker
 	{
 		ILockable LocTarget { get; }
 
