@@ -84,49 +84,49 @@ namespace Jalleren
 				firing = false;
 			}
 			currentInertGunTime += deltaTime;
-			float num = 0f;
+			float aimAngle = 0f;
 			// Maps eight-way targeting to a bone angle in degrees. West variants reuse the east
 			// angles because the graphics are mirrored by facingDirection.
 			if (heroStats.taregtingDirection == TargetingDirection.N)
 			{
-				num = 90f;
+				aimAngle = 90f;
 			}
 			if (heroStats.taregtingDirection == TargetingDirection.S)
 			{
-				num = -90f;
+				aimAngle = -90f;
 			}
 			if (heroStats.taregtingDirection == TargetingDirection.E)
 			{
-				num = 0f;
+				aimAngle = 0f;
 			}
 			if (heroStats.taregtingDirection == TargetingDirection.W)
 			{
-				num = 0f;
+				aimAngle = 0f;
 			}
 			if (heroStats.taregtingDirection == TargetingDirection.NE)
 			{
-				num = 45f;
+				aimAngle = 45f;
 			}
 			if (heroStats.taregtingDirection == TargetingDirection.NW)
 			{
-				num = 45f;
+				aimAngle = 45f;
 			}
 			if (heroStats.taregtingDirection == TargetingDirection.SE)
 			{
-				num = -45f;
+				aimAngle = -45f;
 			}
 			if (heroStats.taregtingDirection == TargetingDirection.SW)
 			{
-				num = -45f;
+				aimAngle = -45f;
 			}
 			if (strafeState.Straffing)
 			{
 				ILockable locTarget = strafeState.GetLocTarget();
 				if (locTarget != null)
 				{
-					Vector2 vector = aimPivotBone.transform.position;
+					Vector2 pivotPosition = aimPivotBone.transform.position;
 					Vector2 targetPostion = locTarget.GetTargetPostion();
-					if (targetPostion.x >= vector.x)
+					if (targetPostion.x >= pivotPosition.x)
 					{
 						heroStats.facingDirection = 1f;
 					}
@@ -134,26 +134,24 @@ namespace Jalleren
 					{
 						heroStats.facingDirection = -1f;
 					}
-					Vector3 vector2 = targetPostion - vector;
+					Vector3 toTarget = targetPostion - pivotPosition;
 					// Mirror x onto the facing side so the angle is in the unflipped bone's frame.
-					// 57.29578 converts radians to degrees.
-					vector2.x *= heroStats.facingDirection;
-					float num2 = Mathf.Atan2(vector2.y, vector2.x) * 57.29578f;
-					float num3 = (heroStats.facingDirection != -1f) ? 0f : 0f;
-					Quaternion rotation = Quaternion.AngleAxis(num2 - num3, Vector3.forward);
+					toTarget.x *= heroStats.facingDirection;
+					float targetAngle = Mathf.Atan2(toTarget.y, toTarget.x) * Mathf.Rad2Deg;
+					Quaternion rotation = Quaternion.AngleAxis(targetAngle, Vector3.forward);
 					aimPivotBone.transform.localRotation = Quaternion.RotateTowards(aimPivotBone.transform.localRotation, rotation, gunRotatAimSpeed * 4f * Time.deltaTime);
 				}
 			}
 			else
 			{
-				aimPivotBone.transform.localRotation = Quaternion.RotateTowards(aimPivotBone.transform.localRotation, Quaternion.AngleAxis(num, Vector3.forward), gunRotatAimSpeed * Time.deltaTime);
+				aimPivotBone.transform.localRotation = Quaternion.RotateTowards(aimPivotBone.transform.localRotation, Quaternion.AngleAxis(aimAngle, Vector3.forward), gunRotatAimSpeed * Time.deltaTime);
 			}
 			// A change of aim direction pushes the next shot back by the blend delay so the gun
 			// can rotate before firing.
-			if (lastAngle != num)
+			if (lastAngle != aimAngle)
 			{
 				lastTimeShoot -= firingDelayForBlneding;
-				lastAngle = num;
+				lastAngle = aimAngle;
 			}
 			if (firing)
 			{
@@ -162,21 +160,19 @@ namespace Jalleren
 					// Subtract instead of zeroing so leftover time carries over and the fire rate
 					// holds at any frame rate.
 					lastTimeShoot -= timeToNextShoot;
-					Quaternion quaternion = aimPivotBone.transform.localRotation;
+					Quaternion bulletRotation = aimPivotBone.transform.localRotation;
 					// When facing left the local rotation is mirrored. Invert it and turn 180° to
 					// get the bullet's world-facing rotation.
 					if (heroStats.facingDirection == -1f)
 					{
-						quaternion = (Quaternion.Inverse(quaternion) * Quaternion.Euler(0f, 0f, 180f));
+						bulletRotation = Quaternion.Inverse(bulletRotation) * Quaternion.Euler(0f, 0f, 180f);
 					}
 					float angle = UnityEngine.Random.Range(-recoilAngelOffset, recoilAngelOffset);
-					quaternion *= Quaternion.Euler(0f, 0f, angle);
-					float num4 = UnityEngine.Random.Range(-recoilOffset, recoilOffset);
-					float num5 = UnityEngine.Random.Range(-recoilOffset, recoilOffset);
-					Vector3 vector3 = new Vector3(num4, num5, 0f);
-					GameObject gameObject = UnityEngine.Object.Instantiate(bullet, spawnPoint.position + vector3, quaternion) as GameObject;
+					bulletRotation *= Quaternion.Euler(0f, 0f, angle);
+					Vector3 recoil = new Vector3(UnityEngine.Random.Range(-recoilOffset, recoilOffset), UnityEngine.Random.Range(-recoilOffset, recoilOffset), 0f);
+					GameObject newBullet = Instantiate(bullet, spawnPoint.position + recoil, bulletRotation);
 					// The bullet inherits the hero's last movement velocity.
-					gameObject.SendMessage("AddVelocity", (Vector2)controller.collisions.velocityOld);
+					newBullet.SendMessage("AddVelocity", (Vector2)controller.collisions.velocityOld);
 					currentInertGunTime = 0f;
 					skeletonAnimation.state.SetAnimation(actionAnimTrackNumber, acitonAnim, false);
 				}
