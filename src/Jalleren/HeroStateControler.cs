@@ -36,8 +36,8 @@ namespace Jalleren
 
 		private void Start()
 		{
-			controller = base.GetComponent<Controller2D>();
-			heroStats = base.GetComponent<HeroStats>();
+			controller = GetComponent<Controller2D>();
+			heroStats = GetComponent<HeroStats>();
 			// Dictionary.Add throws on duplicate keys, so each state type may appear only once per
 			// list.
 			foreach (HeroMoveState heroMovementState in heroMovementStates)
@@ -73,9 +73,9 @@ namespace Jalleren
 				HeroMoveState value;
 				heroMovementStatesDic.TryGetValue(MovementState.Dead, out value);
 				ChangeToMovementState(value, true);
-				HeroActionState value2;
-				heroActionStatesDic.TryGetValue(ActionState.None, out value2);
-				ChangeToActionState(value2);
+				HeroActionState noneActionState;
+				heroActionStatesDic.TryGetValue(ActionState.None, out noneActionState);
+				ChangeToActionState(noneActionState);
 			}
 			// Condition-based transitions happen only when no input-driven change occurred and the
 			// current state has ended.
@@ -85,9 +85,9 @@ namespace Jalleren
 			}
 			if (currentActionState.hasEnded())
 			{
-				HeroActionState value3;
-				heroActionStatesDic.TryGetValue(ActionState.None, out value3);
-				ChangeToActionState(value3);
+				HeroActionState noneActionState;
+				heroActionStatesDic.TryGetValue(ActionState.None, out noneActionState);
+				ChangeToActionState(noneActionState);
 			}
 			if (!ChangeActionStateByInput())
 			{
@@ -117,12 +117,10 @@ namespace Jalleren
 				// The first state in list order whose input fires and whose change succeeds wins.
 				if (heroActionState != currentActionState && heroActionState.shouldChangeByInput())
 				{
-					bool flag = ChangeToActionState(heroActionState);
-					if (flag)
+					if (ChangeToActionState(heroActionState))
 					{
-						return flag;
+						return true;
 					}
-					continue;
 				}
 			}
 			return false;
@@ -134,12 +132,10 @@ namespace Jalleren
 			{
 				if (heroMovementState != currentMovementState && heroMovementState.shouldChangeByInput(currentMovementState))
 				{
-					bool flag = ChangeToMovementState(heroMovementState);
-					if (flag)
+					if (ChangeToMovementState(heroMovementState))
 					{
-						return flag;
+						return true;
 					}
-					continue;
 				}
 			}
 			return false;
