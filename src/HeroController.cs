@@ -87,9 +87,9 @@ public class HeroController : Hero
 
 	private void Start()
 	{
-		controller = base.GetComponent<Controller2D>();
-		heroStats = base.GetComponent<Jalleren.HeroStats>();
-		stateController = base.GetComponent<Jalleren.HeroStateControler>();
+		controller = GetComponent<Controller2D>();
+		heroStats = GetComponent<Jalleren.HeroStats>();
+		stateController = GetComponent<Jalleren.HeroStateControler>();
 		HeroBlink();
 	}
 
@@ -124,7 +124,7 @@ public class HeroController : Hero
 
 	public override void Upgrade(Jalleren.MovementState type)
 	{
-		QTEComb.gameResult = QTEComb.gameResult + 1;
+		QTEComb.gameResult++;
 		stateController.Upgrade(type);
 	}
 
@@ -147,10 +147,9 @@ public class HeroController : Hero
 			// health regardless of vulnerability.
 			if (heroStats.Vulnerable)
 			{
-				Vector3 position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z);
-				sound.Play(hitClip, position);
+				sound.Play(hitClip, transform.position);
 				// AddStat clamps, so health never drops below minValue here.
-				heroStats.GetStat(Jalleren.HeroStatType.Health).AddStat(0f - amount);
+				heroStats.GetStat(Jalleren.HeroStatType.Health).AddStat(-amount);
 				int trackIndex = 5;
 				skeletonAnimation.state.SetAnimation(trackIndex, playerHitAnim, false);
 			}

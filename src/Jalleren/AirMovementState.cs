@@ -135,7 +135,7 @@ namespace Jalleren
                 if (heroStats.velocity.y < 0f && usedInAirCount < maxJumpsNumber)
                 {
                  
-                    sound.Play(jump, new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z));
+                    sound.Play(jump, transform.position);
 
                     usedInAirCount++;
                     heroStats.velocity.y = jumpVelocity;
