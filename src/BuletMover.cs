@@ -104,7 +104,7 @@ public class BuletMover : MonoBehaviour
 		{
 			// explosion must be assigned when destoyOnHit is set, or Instantiate fails before the
 			// bullet is removed.
-			Instantiate(explosion, (Vector3)hitPoint, transform.rotation);
+			Instantiate(explosion, hitPoint, transform.rotation);
 			Destroy(gameObject);
 		}
 	}

@@ -178,7 +178,7 @@ public class Player : MonoBehaviour
 			if (stateConroller.currentTargetingDirection == TargetingDirection.SW) {
 				rotation = Quaternion.Euler (0, 0, 225);
 			}
-			GameObject b = (Instantiate (bullet, spawnPoint.position, rotation)) as GameObject;
+			GameObject b = Instantiate (bullet, spawnPoint.position, rotation);
 			// The bullet inherits the hero's last-frame velocity. SendMessage needs a receiver for
 			// AddVelocity on the bullet, or Unity reports an error.
 			b.SendMessage ("AddVelocity", (Vector2)controller.collisions.velocityOld);
@@ -213,7 +213,7 @@ public class Player : MonoBehaviour
 		}
 		controller.Move (velocity);
 
-		updatePlayerMoveState ((Vector2)velocity);
+		updatePlayerMoveState (velocity);
 		updateGraphics ();
 	}
 

@@ -19,7 +19,7 @@ namespace Jalleren
 			velocity.y = 0f;
 			// Speed decays linearly from full to zero over endTime. At 0.15 s of 0.3, 100 * 0.5 =
 			// 50 in the facing direction.
-			velocity.x = (float)facingDirection * speed * (1f - currentActiveTime / endTime);
+			velocity.x = facingDirection * speed * (1f - currentActiveTime / endTime);
 			currentActiveTime += deltaTime;
 		}
 
@@ -43,7 +43,7 @@ namespace Jalleren
 			currentActiveTime = 0f;
 			// Each use starts a 1 s cooldown. The counter starts at 0, so the first dash is
 			// available at once.
-			availbleTimerCouter = 1f;
+			availbleTimerCouter = timeToReacharge;
 		}
 
 		public bool hasGhost()

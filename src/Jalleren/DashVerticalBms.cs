@@ -12,7 +12,7 @@ namespace Jalleren
 		/// Starts at 1, unlike the horizontal dash, so the first vertical dash waits for one second
 		/// of update calls.
 		/// </summary>
-		private float availbleTimerCouter = 1f;
+		private float availbleTimerCouter = timeToReacharge;
 
 		private float speed = 100f;
 
@@ -45,7 +45,7 @@ namespace Jalleren
 		public void reset()
 		{
 			currentActiveTime = 0f;
-			availbleTimerCouter = 1f;
+			availbleTimerCouter = timeToReacharge;
 		}
 
 		public bool hasGhost()
